@@ -51,7 +51,7 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component, new()
         {
-            var component = new T { gameObject = this };
+            var component = new T { gameObject = this, name = name };
             components.Add(component);
             if (component is MonoBehaviour script)
             {
