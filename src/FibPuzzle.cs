@@ -110,6 +110,7 @@ public class FibPuzzle : MonoBehaviour
         Destroy(m_mirror);
         Player.player.m_batteries++;
         Player.player.enabled = true;
+        Player.player.m_solving = false;
         Player.player.m_puzzlesSolved++;
         // Exact equality: once the count passes m_totalPuzzles no ending loads.
         if(Player.player.m_puzzlesSolved == Player.player.m_totalPuzzles)
@@ -133,6 +134,7 @@ public class FibPuzzle : MonoBehaviour
         // May load the death scene when health drops below 1.
         Player.player.damage(1);
         Player.player.enabled = true;
+        Player.player.m_solving = false;
         this.gameObject.SetActive(false);
     }
 

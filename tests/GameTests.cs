@@ -133,6 +133,12 @@ public class GameTests
         Assert.False(Named("Puzzle").activeSelf);
         Assert.False(Named("Steam").activeSelf);
         Assert.Equal(3, Player.m_health);
+
+        // Once it is closed, enemies that are not hostile stop.
+        var enemyB = X("EnemyB");
+        Run(60);
+        Assert.Equal(enemyB, X("EnemyB"));
+        Assert.Equal(3, Player.m_health);
     }
 
     [Fact]
