@@ -54,12 +54,7 @@ public class Transition : MonoBehaviour
                     _moving = false;
                 }
             }
-            // When it stops by being near the goal, the final position is not written, so the
-            // camera stays within m_threshold.
-            if (_moving)
-            {
-                Camera.main.transform.position = pos;
-            }
+            Camera.main.transform.position = pos;
         }
     }
     void OnTriggerEnter2D(Collider2D collider)

@@ -147,11 +147,11 @@ public class GameTests
         Load("GameScene");
         Run(110, KeyCode.D, KeyCode.LeftShift);
         Run(150);
-        Assert.True(Camera.main.transform.position.x > 10f);
+        Assert.Equal(20f, Camera.main.transform.position.x);
         Assert.Equal("RoomB", Player.m_curRoom.name);
         Run(30, KeyCode.A, KeyCode.LeftShift);
         Run(150);
-        Assert.True(Camera.main.transform.position.x < 10f);
+        Assert.Equal(0f, Camera.main.transform.position.x);
         Assert.Equal("RoomA", Player.m_curRoom.name);
     }
 
