@@ -64,9 +64,8 @@ public static class Scenes
         sprite.AddComponent<Animator>();
         sprite.AddComponent<SpriteRenderer>();
         player.m_playerSprite = sprite.transform;
-        player.m_knife = Make("Knife", 1f, "Weapon", body);
+        player.m_knife = Make("Knife", 1f, "Weapon", body, active: false);
         Box(player.m_knife, 1f, 0.5f);
-        player.m_knife.SetActive(false);
         player.m_flashlight = Make("Flashlight", 0f, parent: body, active: false);
         var prompt = Make("InteractPrompt", 0f, parent: body, active: false);
         player.m_interactPrompt = prompt;

@@ -35,11 +35,16 @@ public class GameTests
         }
     }
 
-    // Runs right through the doorway into the mirror's trigger, then opens its puzzle with E.
-    static void OpenPuzzle()
+    // Runs right through the doorway into the mirror's trigger.
+    static void WalkToMirror()
     {
         Load("GameScene");
         Run(152, KeyCode.D, KeyCode.LeftShift);
+    }
+
+    static void OpenPuzzle()
+    {
+        WalkToMirror();
         Engine.Frame(KeyCode.E);
         Engine.Frame();
     }
@@ -158,8 +163,7 @@ public class GameTests
     [Fact]
     public void MirrorOpensItsPuzzleAndFreezesThePlayer()
     {
-        Load("GameScene");
-        Run(152, KeyCode.D, KeyCode.LeftShift);
+        WalkToMirror();
         Assert.True(Named("InteractPrompt").activeSelf);
         Assert.Equal("1 1 2 3 5 8 13 21 ?", Named("Puzzle").GetComponent<Text>().text);
         Assert.Equal("34", Named("Puzzle").GetComponent<FibPuzzle>().ans);
