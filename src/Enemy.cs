@@ -78,9 +78,7 @@ public class Enemy : MonoBehaviour
             if ((_hostile) || Player.player.m_solving)
             {
                 Debug.Log("Damage player");
-                // Lowers health directly, so no death check happens here unless the failed puzzle
-                // below calls damage.
-                Player.player.m_health--;
+                Player.player.damage(1);
                 if(Player.player.m_solving)
                 {
                     FibPuzzle.puzzle.FailPuzzle();
@@ -92,9 +90,12 @@ public class Enemy : MonoBehaviour
     private void OnTriggerStay2D(Collider2D collider)
     {
 
-        // Calling Enter every physics step means contact keeps dealing damage each step, not just
-        // once.
-        OnTriggerEnter2D(collider);
+        // The player is hurt once per contact, on Enter; other contacts are checked each physics
+        // step.
+        if (collider.tag != "Player")
+        {
+            OnTriggerEnter2D(collider);
+        }
 
     }
 }

@@ -130,7 +130,13 @@ public class GameTests
         Assert.Equal(-3f, X("EnemyA"), 2);
         Assert.Equal(26f, X("EnemyB"));
         Run(70);
-        Assert.True(Player.m_health < 5);
+        Assert.Equal(4, Player.m_health);
+
+        // A new contact at one health is death.
+        Player.m_health = 1;
+        Run(40, KeyCode.D);
+        Run(30, KeyCode.A);
+        Assert.Equal("YouDied", Engine.Scene);
 
         // While a puzzle is open every enemy chases, and its contact fails the puzzle.
         OpenPuzzle();
