@@ -74,6 +74,10 @@ public class Player : MonoBehaviour
                 }
                 m_flashlight.SetActive(true);
             }
+            else
+            {
+                m_flashlight.SetActive(false);
+            }
         }
         else
         {
@@ -85,9 +89,7 @@ public class Player : MonoBehaviour
             _animator.SetBool("idle", false);
             // Flipping the X scale mirrors the whole player, including child objects.
             this.transform.localScale = new Vector3(1f, 1f, 1f);
-            // Fire2 is checked with GetButtonDown, so it only runs for one frame; running left has
-            // no Fire2 check.
-            if ((Input.GetKey(KeyCode.LeftShift)) || (Input.GetButtonDown("Fire2")))
+            if ((Input.GetKey(KeyCode.LeftShift)) || (Input.GetButton("Fire2")))
             {
                 _body.MovePosition(this.transform.position + new Vector3((Time.deltaTime * m_runSpeed), 0f, 0f));
                 _animator.SetBool("run", true);
@@ -106,7 +108,7 @@ public class Player : MonoBehaviour
         {
             _animator.SetBool("idle", false);
             this.transform.localScale = new Vector3(-1f, 1f, 1f);
-            if ((Input.GetKey(KeyCode.LeftShift)))
+            if ((Input.GetKey(KeyCode.LeftShift)) || (Input.GetButton("Fire2")))
             {
                 _body.MovePosition(this.transform.position + new Vector3((Time.deltaTime * -1f * m_runSpeed), 0f, 0f));
                 _animator.SetBool("run", true);

@@ -79,6 +79,10 @@ public class GameTests
         Run(60, KeyCode.A);
         Assert.Equal(3f, X("Player"), 3);
         Assert.Equal(-1f, Player.transform.localScale.x);
+        Run(30, KeyCode.D, KeyCode.LeftAlt);
+        Assert.Equal(6f, X("Player"), 3);
+        Run(30, KeyCode.A, KeyCode.LeftAlt);
+        Assert.Equal(3f, X("Player"), 3);
     }
 
     [Fact]
@@ -89,6 +93,7 @@ public class GameTests
         Assert.True(Player.m_flashlight.activeSelf);
         Assert.Equal(0, Player.m_batteries);
         Run(125, KeyCode.Q);
+        Assert.False(Player.m_flashlight.activeSelf);
         Engine.Frame();
         Assert.False(Player.m_flashlight.activeSelf);
         Engine.Frame(KeyCode.Q);
