@@ -14,9 +14,8 @@ public class DeathControl : MonoBehaviour
     void Update()
     {
 
-        // Uses GetKey rather than GetKeyDown, so holding Q or Fire1 into this scene leaves it on
-        // the very first frame.
-        if ((Input.GetKey(KeyCode.Q)) || (Input.GetButton("Fire1")))
+        // A new press is needed, so the flashlight key held into this scene does not leave it.
+        if ((Input.GetKeyDown(KeyCode.Q)) || (Input.GetButtonDown("Fire1")))
             SceneManager.LoadScene("Opening");
     }
 }

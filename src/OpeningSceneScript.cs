@@ -13,9 +13,9 @@ public class OpeningSceneScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Q is checked with GetKey, so a held Q starts the game immediately, unlike Fire1 which
-        // needs a new press.
-        if (Input.GetButtonDown("Fire1")|| (Input.GetKey(KeyCode.Q)))
+        // Q, like Fire1, needs a new press, so a Q held from the death scene does not restart the
+        // game at once.
+        if (Input.GetButtonDown("Fire1")|| (Input.GetKeyDown(KeyCode.Q)))
         {
             SceneManager.LoadScene("GameScene");
 

@@ -259,8 +259,13 @@ public class GameTests
     {
         OpenPuzzle();
         Player.m_health = 1;
-        Engine.Frame(KeyCode.Return);
+        Engine.Frame(KeyCode.Return, KeyCode.Q);
         Assert.Equal("YouDied", Engine.Scene);
+        Engine.Frame(KeyCode.Q);
+        Assert.Equal("YouDied", Engine.Scene);
+        Engine.Frame();
+        Engine.Frame(KeyCode.Q);
+        Assert.Equal("Opening", Engine.Scene);
         Engine.Frame(KeyCode.Q);
         Assert.Equal("Opening", Engine.Scene);
     }
