@@ -66,10 +66,9 @@ public class Transition : MonoBehaviour
             // running.
             if ((Input.GetKey(KeyCode.A)) && !_moving)
             {
-                Vector3 targetpos = Camera.main.transform.position;
                 // Only moves left if the camera is on the right of the midpoint, so repeated
                 // triggers don't push it further.
-                if (targetpos.x > _halfway)
+                if (Camera.main.transform.position.x > _halfway)
                 {
                     _dir = -1f;
                     _goal = m_left.position.x;
@@ -80,8 +79,7 @@ public class Transition : MonoBehaviour
             }
             if ((Input.GetKey(KeyCode.D)) && !_moving)
             {
-                Vector3 targetpos = Camera.main.transform.position;
-                if (targetpos.x < _halfway)
+                if (Camera.main.transform.position.x < _halfway)
                 {
                     Player.player.m_curRoom = m_right;
                     _dir = 1f;
